@@ -16,5 +16,8 @@ public class GameLanguage : MonoBehaviour
     }
 
     void UpdateLanguage() {
+        bool chinese = AppConst.CurLanguage.ToString().Contains("Chinese");
+        obj_chinese.SetActive(chinese);
+        obj_english.SetActive(!chinese);
     }
 }

@@ -54,16 +54,15 @@ public class GameShare : MonoBehaviour
 
     void SetShareState()
     {
-        // Stores only the day of year, so the same day number a year later still reads as already
-        // claimed.
-        PlayerPrefs.SetString(key_ShareAward, SingletonMono<SdkTools>.instance.NowTime.DayOfYear.ToString());
+        // Stores the whole date, so only the same calendar day reads as already claimed.
+        PlayerPrefs.SetString(key_ShareAward, SingletonMono<SdkTools>.instance.NowTime.ToString("yyyy-MM-dd"));
     }
 
     bool GetShareState()
     {
         string day = PlayerPrefs.GetString(key_ShareAward);//key不存在时返回结果为""
-        // An empty stored value never equals a day number, so a first run always shows the reward
+        // An empty stored value never equals a date, so a first run always shows the reward
         // as available.
-        return SingletonMono<SdkTools>.instance.NowTime.DayOfYear.ToString() != day;
+        return SingletonMono<SdkTools>.instance.NowTime.ToString("yyyy-MM-dd") != day;
     }
 }

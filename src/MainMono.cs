@@ -21,8 +21,8 @@ public class MainMono : MonoBehaviour
 
         Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
 
-        GameType type = GameType.Basic;
-        LevelConfigType configtype = LevelConfigType.Normal;
+        GameType type = GameType.CLASSIC;
+        LevelConfigType configtype = LevelConfigType.Nomal;
         int passnum = 0;
         // Reads pass counts for 4 game types by 2 config types; the results are discarded, so only
         // the read's side effects matter.
@@ -53,6 +53,7 @@ public class MainMono : MonoBehaviour
         // 420 seconds.
         if (!PlayerPrefs.HasKey(key_FirstOpen))
         {
+            SingletonMono<UIPanelManager>.instance.OpenPanel(PanelName.GDPRPanel);
             Invoke("OpenAds", openAdTime + 300);
             PlayerPrefs.SetInt(key_FirstOpen, 1);
         }

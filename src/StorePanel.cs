@@ -97,11 +97,10 @@ public class StorePanel : BasePanel
 
     public void OnClickedPlayAD()
     {
-        // The offline alert does not return, so the ad request below still runs and may open a
-        // second alert.
         if (Application.internetReachability == NetworkReachability.NotReachable)
         {
             SingletonMono<UIPanelManager>.instance.OpenPanel(PanelName.Alert, SingletonMono<LanguageManager>.instance.GetTextById("1"));
+            return;
         }
         SingletonMono<GameADManager>.instance.UpdateAwardtypeShop();
         if (SingletonMono<GameADManager>.instance.AwardADWaitTime <= 0 && SingletonMono<GameADManager>.instance.awardtype_shop)

@@ -292,4 +292,7 @@ public enum PanelName
     GiftPanel,
     GetTaskPanel,
     MailPanel,
+    AwardPanel,
+    GDPRPanel,
+    LoadingPanel,
 }

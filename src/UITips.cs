@@ -38,6 +38,18 @@ public class UITips : BasePanel
         canvas.overrideSorting = true;
     }
 
+    /// <summary>
+    /// Opened as the Alert with a message, it shows that message in the Ok layout.
+    /// </summary>
+    public override void OnOpenPanel(params object[] obj)
+    {
+        base.OnOpenPanel(obj);
+        if (obj.Length > 0)
+        {
+            OnOpenTipsPanel(TipsType.Ok, null, obj[0].ToString());
+        }
+    }
+
     public void OnOpenTipsPanel(TipsType ttype, Action<TipsBtnType> tfunc, string content, string title = "")
     {
         ShowBtnType(ttype);

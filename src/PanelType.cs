@@ -1,0 +1,6 @@
+public enum PanelType
+{
+    Home,
+    GameModel,
+    Level,
+}
