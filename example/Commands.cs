@@ -49,7 +49,7 @@ public static class Commands
             case "wait":
                 float seconds;
                 if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return "wait takes seconds";
-                for (int i = 0; i < (int)(seconds / Frame); i++)
+                for (int i = 0; i < (int)Math.Round(seconds / Frame); i++)
                 {
                     PlayerLoop.RunFrame(Frame);
                     if (realTime) Thread.Sleep(TimeSpan.FromSeconds(Frame));

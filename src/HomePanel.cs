@@ -31,7 +31,8 @@ public class HomePanel : BasePanel
 
     void Update()
     {
-        if (Input.GetKeyUp(KeyCode.Escape))
+        // Escape is ignored while the store is open, so the store handles its own back action.
+        if (Input.GetKeyUp(KeyCode.Escape) && SingletonMono<UIPanelManager>.instance.PanelIsOpen(PanelName.StorePanel) == false)
         {
             if (curtype == PanelType.Home)
             {

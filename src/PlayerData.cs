@@ -60,7 +60,7 @@ public class PlayerData
     {
         PlayerPrefs.SetString(key_giftday, day);
         PlayerPrefs.SetInt(key_giftcount, count);
-        PlayerPrefs.SetString(key_gifttime, time.ToString("yyyy-MM-dd HH:mm:ss"));
+        PlayerPrefs.SetString(key_gifttime, time.ToString("o"));
         UpdateGetBallTime();
     }
 
