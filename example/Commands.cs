@@ -19,7 +19,6 @@ public static class Commands
         if (words.Length == 0) return "";
         string arg = words.Length > 1 ? words[1] : "";
         GameObject target = words.Length > 1 ? PlayerLoop.FindPath(arg) : null;
-        string shown = "";
         switch (words[0])
         {
             case "show":
@@ -70,7 +69,7 @@ public static class Commands
                 return "commands: show, click PATH, toggle PATH, type PATH TEXT, key NAME, wait SECONDS, pause, resume, event PATH METHOD, quit";
         }
         PlayerLoop.RunFrame(Frame);
-        return shown;
+        return "";
     }
 
     /// <summary>A touch is a press for one frame before the widget reacts, as a finger goes down and up.</summary>

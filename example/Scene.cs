@@ -178,6 +178,7 @@ public static class Scene
         Btn(store.transform, "Rate", store.OnClickedGotoMarket);
         Btn(store.transform, "Exit", store.OnClickedExitSDK);
         store.btn_playad = Btn(store.transform, "PlayAd", store.OnClickedPlayAD).GetComponent<Button>();
+        store.obj_playad = store.btn_playad.gameObject;
         store.obj_noad = AddBtn<GameNoAds>(store.transform, "NoAds", c => c.OnClickedCloseBanner).gameObject;
         FillAll(store);
     }
