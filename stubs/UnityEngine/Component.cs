@@ -63,8 +63,6 @@ namespace UnityEngine
             }
         }
 
-        internal void CallByName(string method) { Call(method); }
-
         internal void CallPause(bool pause)
         {
             var m = GetType().GetMethod("OnApplicationPause", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);

@@ -80,7 +80,7 @@ namespace UnityEngine
         /// <summary>Calls the named method on every MonoBehaviour of this object, as an animation event does.</summary>
         public void SendMessage(string methodName)
         {
-            foreach (var m in GetComponents<MonoBehaviour>()) m.CallByName(methodName);
+            foreach (var m in GetComponents<MonoBehaviour>()) m.Call(methodName);
         }
 
         /// <summary>"Name" finds an active object anywhere; "/Name" a root.</summary>
