@@ -74,16 +74,16 @@ public class StorePanel : BasePanel
         }
     }
 
-    /// <summary>
-    /// This only ever shows the gift; hiding it is left to the cooldown branch above.
-    /// </summary>
     void UpdateGift()
     {
         if ((SingletonMono<GameADManager>.instance.AwardADWaitTime <= 0) && SingletonMono<GameADManager>.instance.IncentiveAd && SingletonMono<GameADManager>.instance.IncludeAD && SingletonMono<GameADManager>.instance.awardtype_shop)
         {
             obj_gift.SetActive(true);
         }
-        
+        else
+        {
+            obj_gift.SetActive(false);
+        }
     }
 
     void IniStoreItem()

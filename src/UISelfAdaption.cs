@@ -29,20 +29,15 @@ public class UISelfAdaption : MonoBehaviour
             float num = size.x / Screen_standard.x;
             float num2 = size.y / Screen_standard.y;
 
-            float num3 = Screen_standard.x / size.x;
-            float num4 = Screen_standard.y / size.y;
-
-            // The largest of both ratios and their inverses, so the result is never below 1. For
-            // example, a parent of 720x1280 gives max(1.25, 1.25, 0.8, 0.8) = 1.25.
+            // The larger of both ratios, so a parent smaller than the standard shrinks the panel.
+            // For example, a parent of 720x1280 gives max(1.25, 1.25) = 1.25, one of 288x512 0.5.
             float num5 = Mathf.Max(new float[]
             {
                 num2,
-                num,
-                num3,
-                num4
+                num
             });
-            // Ratios above 10, as from a parent that has not been laid out yet, are ignored.
-            if (num5 > 10)
+            // Ratios above 10, or 0 from a parent that has not been laid out yet, are ignored.
+            if (num5 > 10 || num5 == 0)
             {
                 return;
             }

@@ -80,11 +80,12 @@ public class UITips : BasePanel
         ClosePanel();
     }
 
-    /// <summary>
-    /// OK closes without calling the callback, so Ok-type tips never report a press.
-    /// </summary>
     public void OnClickedOk()
     {
+        if (func != null)
+        {
+            func(TipsBtnType.OK);
+        }
         ClosePanel();
     }
 

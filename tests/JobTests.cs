@@ -293,7 +293,7 @@ public class JobTests : Play
         Assert.Equal(UITips.TipsBtnType.Cancel, pressed);
         panels.OpenTipPanel(UITips.TipsType.Ok, b => pressed = b, "content");
         Do("click btn_ok");
-        Assert.Equal(UITips.TipsBtnType.Cancel, pressed);
+        Assert.Equal(UITips.TipsBtnType.OK, pressed);
         Assert.Null(Shown("Tips(Clone)"));
 
         panels.OpenPanel(PanelName.LoadingPanel, "2");

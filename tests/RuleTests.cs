@@ -73,6 +73,7 @@ public class RuleTests : Play
     [InlineData(720, 1280, 1.25f, 0f, 1f)]
     [InlineData(2340, 1080, 4.0625f, 10f, 1f)]
     [InlineData(768, 1024, 4f / 3, 0f, 0.8f)]
+    [InlineData(288, 512, 0.5f, 0f, 1f)]
     public void ContentScalesToTheScreenKeepsClearOfANotchAndShrinksModesOnThreeByFour(int width, int height, float scale, float inset, float modes)
     {
         Start(width: width, height: height);
