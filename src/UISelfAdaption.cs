@@ -26,22 +26,18 @@ public class UISelfAdaption : MonoBehaviour
         {
             Vector2 size = recttrans.sizeDelta;
 
-            float num = size.x / Screen_standard.x;
-            float num2 = size.y / Screen_standard.y;
+            float ratioX = size.x / Screen_standard.x;
+            float ratioY = size.y / Screen_standard.y;
 
             // The larger of both ratios, so a parent smaller than the standard shrinks the panel.
             // For example, a parent of 720x1280 gives max(1.25, 1.25) = 1.25, one of 288x512 0.5.
-            float num5 = Mathf.Max(new float[]
-            {
-                num2,
-                num
-            });
+            float scale = Mathf.Max(ratioY, ratioX);
             // Ratios above 10, or 0 from a parent that has not been laid out yet, are ignored.
-            if (num5 > 10 || num5 == 0)
+            if (scale > 10 || scale == 0)
             {
                 return;
             }
-            transform.localScale = num5 * Vector3.one;
+            transform.localScale = scale * Vector3.one;
         }
     }
 }
