@@ -45,9 +45,7 @@ public class AppConst {
     }
 
     public static string AppContentPath() {
-        string path = string.Empty;
-        path = Application.streamingAssetsPath + "/";
-        return path;
+        return Application.streamingAssetsPath + "/";
     }
 
     /// <summary>
@@ -58,7 +56,7 @@ public class AppConst {
         if (Application.isEditor)
             return "file:///" + DataPath;
         else if (Application.isMobilePlatform || Application.isConsolePlatform)  //平台判断
-            return "file:///" + DataPath; ;
+            return "file:///" + DataPath;
         return "file://" + Application.streamingAssetsPath + "/";
     }
 

@@ -35,10 +35,9 @@ public class GameShare : MonoBehaviour
             // Only counts a resume that follows a share started from this button.
             if (openshare)
             {
-                DateTime time1 = Convert.ToDateTime(opentime);
                 // Returning within 5 seconds gives nothing, so a share sheet opened and dismissed
                 // at once earns no ball.
-                if ((SingletonMono<SdkTools>.instance.NowTime - time1).TotalSeconds > 5)
+                if ((SingletonMono<SdkTools>.instance.NowTime - opentime).TotalSeconds > 5)
                 {
                     if (GetShareState())
                     {

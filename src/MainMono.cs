@@ -19,20 +19,15 @@ public class MainMono : MonoBehaviour
     {
         SingletonMono<UIPanelManager>.instance.OpenPanel(FirstPanel);
 
-        Screen.sleepTimeout = (int)SleepTimeout.NeverSleep;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-        GameType type = GameType.CLASSIC;
-        LevelConfigType configtype = LevelConfigType.Nomal;
-        int passnum = 0;
         // Reads pass counts for 4 game types by 2 config types; the results are discarded, so only
         // the read's side effects matter.
         for (int i = 0; i < 4; i++)
         {
-            type = (GameType)i;
             for (int j = 0; j < 2; j++)
             {
-                configtype = (LevelConfigType)j;
-                passnum = SingletonMono<ConfigControl>.instance.GetPassNum(type, configtype);
+                SingletonMono<ConfigControl>.instance.GetPassNum((GameType)i, (LevelConfigType)j);
             }
         }
 
