@@ -21,9 +21,9 @@ public class MainMono : MonoBehaviour
 
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
-        // Reads pass counts for 4 game types by 2 config types; the results are discarded, so only
-        // the read's side effects matter.
-        for (int i = 0; i < 4; i++)
+        // Reads pass counts for every game type by 2 config types; the results are discarded, so
+        // only the read's side effects matter.
+        for (int i = 0; i < (int)GameType.Count; i++)
         {
             for (int j = 0; j < 2; j++)
             {
@@ -31,9 +31,9 @@ public class MainMono : MonoBehaviour
             }
         }
 
-        // Return reward opens when the login interval is at least 3; the login time is saved only
-        // afterwards so the check sees the previous login.
-        if (SingletonMono<ConfigControl>.instance.GetLoginTimeInterval() >= 3)
+        // Return reward opens when the login interval is at least LOGIN_TIME_INTERVAL; the login
+        // time is saved only afterwards so the check sees the previous login.
+        if (SingletonMono<ConfigControl>.instance.GetLoginTimeInterval() >= AppConst.LOGIN_TIME_INTERVAL)
         {
             SingletonMono<UIPanelManager>.instance.OpenPanel(PanelName.AwardPanel, string.Empty, SingletonMono<LanguageManager>.instance.GetTextById("40"), SingletonMono<LanguageManager>.instance.GetTextById("39"), AwardType.LoginInterval);
         }

@@ -115,9 +115,9 @@ public class StorePanel : BasePanel
 
     public void UpdateMonetary()
     {
-        // Progress bar filled relative to 6, e.g. 3 gives 0.5; integer input times 1f keeps the
-        // division in floats.
-        slider_monetary.value = SingletonMono<Purchaser>.instance.GetAllMonetary() * 1f / 6f;
+        // Progress bar filled relative to NOAD_MONETARY (6), e.g. 3 gives 0.5; integer input times
+        // 1f keeps the division in floats.
+        slider_monetary.value = SingletonMono<Purchaser>.instance.GetAllMonetary() * 1f / AppConst.NOAD_MONETARY;
     }
 
     public void OnClickedExitSDK()
